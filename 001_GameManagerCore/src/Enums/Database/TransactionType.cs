@@ -1,0 +1,11 @@
+namespace GameManager.Core.Enums.Database;
+
+/// <summary>
+/// Which way the money of a payment goes.
+/// </summary>
+public enum TransactionType
+{
+    Deposit,
+    Withdrawal,
+    Refund
+}
