@@ -1,8 +1,6 @@
 using GameManager.Core.Attributes;
 using GameManager.Core.Enums.Database;
 using GameManager.Core.Extensions;
-using GameManager.Models.FindOption;
-using static GameManager.Core.Utility.Utilize;
 
 namespace GameManager.Models.Database;
 

@@ -11,6 +11,7 @@ public class Order : OrderBase
 {
     private readonly static Random random = new();
     private Customer _customer;
+    private ObservableCollection<OrderDetail> _details = new();
     private decimal _discount;
     private Play _play;
     private User _user;
@@ -20,8 +21,8 @@ public class Order : OrderBase
     /// </summary>
     public Order()
     {
-        // Subscription must happen here because Details is initialised before the constructor body
-        // runs; replacing Details later through its setter leaves the new collection unwatched.
+        // The first collection is subscribed here; the Details setter moves the subscription to any
+        // collection that replaces it.
         CreatedAt = DateTime.Now;
         SubscribeToDetails(Details);
     }
@@ -80,7 +81,17 @@ public class Order : OrderBase
     ///     زیرجزئیات سفارش
     /// </summary>
     [IgnoreHash]
-    public virtual ObservableCollection<OrderDetail> Details { get; set; } = new();
+    public virtual ObservableCollection<OrderDetail> Details
+    {
+        get => _details;
+        set
+        {
+            UnsubscribeFromDetails(_details);
+            _details = value;
+            SubscribeToDetails(_details);
+            RaiseTotalsChanged();
+        }
+    }
 
     /// <summary>
     ///     لیست پرداخت‌های سفارش

@@ -1,6 +1,5 @@
 using GameManager.Core.Attributes;
 using GameManager.Core.Utility;
-using GameManager.Core.Utility.Interface;
 using GameManager.Models.Database.Base;
 
 namespace GameManager.Models.Database;
