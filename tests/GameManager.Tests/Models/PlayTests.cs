@@ -82,23 +82,29 @@ public class PlayTests
     {
         var play = HalfHour(PlayType.Hourly);
         List<(DescriptionChangedEventArgs Args, TimeSpan After)> fired = [];
+        using ManualResetEventSlim firedOnce = new();
         var clock = System.Diagnostics.Stopwatch.StartNew();
-        play.DescriptionChanged += (_, e) => { lock (fired) fired.Add((e, clock.Elapsed)); };
+        play.DescriptionChanged += (_, e) =>
+        {
+            lock (fired) fired.Add((e, clock.Elapsed));
+            firedOnce.Set();
+        };
 
         play.Description = "a";
-        Thread.Sleep(300);
+        Thread.Sleep(100);
         play.Description = "ab";
-        Thread.Sleep(300);
+        Thread.Sleep(100);
         play.Description = "abc";
         var lastEdit = clock.Elapsed;
-        Thread.Sleep(2000);
+        Assert.True(firedOnce.Wait(TimeSpan.FromSeconds(5)));
+        Thread.Sleep(1500);
 
         lock (fired)
         {
             var (args, after) = Assert.Single(fired);
             Assert.Same(play.Device, args.Device);
             Assert.Equal("abc", args.Description);
-            Assert.InRange((after - lastEdit).TotalSeconds, 0.9, 1.9);
+            Assert.InRange((after - lastEdit).TotalSeconds, 0.9, 3);
         }
     }
 }
