@@ -109,11 +109,7 @@ public class Play : PlayBase
         {
             // A play that has not started counts as zero seconds; an unfinished one keeps growing
             // with the clock.
-            if (StartAt == null) return 0.0;
-
-            return FinishedAt != null
-                ? (FinishedAt.Value - StartAt.Value).TotalSeconds
-                : (DateTime.Now - StartAt.Value).TotalSeconds;
+            return TimePassed.TotalSeconds;
         }
     }
 
