@@ -119,7 +119,7 @@ public class Order : OrderBase
     private void OrderDetails_CollectionChanged(object? sender,
         NotifyCollectionChangedEventArgs e)
     {
-        // A Reset (such as Clear) gives no OldItems, so handlers on cleared lines stay attached.
+        // A Reset (such as Clear) gives no OldItems; OrderDetail_PropertyChanged detaches cleared lines.
         if (e.NewItems != null)
             foreach (OrderDetail d in e.NewItems)
                 d.PropertyChanged += OrderDetail_PropertyChanged;
@@ -134,6 +134,12 @@ public class Order : OrderBase
     private void OrderDetail_PropertyChanged(object? sender,
         PropertyChangedEventArgs e)
     {
+        if (sender is OrderDetail detail && !Details.Contains(detail))
+        {
+            detail.PropertyChanged -= OrderDetail_PropertyChanged;
+            return;
+        }
+
         // Only these three properties change line totals; other line changes do not refresh order
         // totals.
         if (e.PropertyName is nameof(OrderDetail.TotalPrice)

@@ -7,10 +7,10 @@ public static class DateTimeExtensions
     /// <summary>
     /// Removes the milliseconds part of the `DateTime` value stored in the extension class.
     /// </summary>
-    /// <returns>A new `DateTime` instance with the milliseconds part set to zero.</returns>
+    /// <returns>A new `DateTime` instance with the milliseconds part set to zero and the same Kind.</returns>
     public static DateTime TruncateMilliseconds(this DateTime dateTime)
     {
-        return new(dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, dateTime.Second);
+        return new(dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, dateTime.Second, dateTime.Kind);
     }
 
     /// <summary>

@@ -79,22 +79,31 @@ public static class ObjectExtensions
     {
         if (!(prop.GetValue(source) is IList sourceCollection))
         {
-            prop.SetValue(target, null);
+            prop.SetValue(target, prop.GetValue(source));
             return;
         }
 
         if (prop.GetValue(target) is not IList targetCollection)
         {
-            targetCollection = (IList)Activator.CreateInstance(prop.PropertyType);
+            targetCollection = sourceCollection is Array
+                ? Array.CreateInstance(sourceCollection.GetType().GetElementType()!, 0)
+                : (IList)Activator.CreateInstance(sourceCollection.GetType());
             prop.SetValue(target, targetCollection);
+        }
+
+        if (targetCollection is Array array && array.Length != sourceCollection.Count)
+        {
+            var resized = Array.CreateInstance(array.GetType().GetElementType()!, sourceCollection.Count);
+            Array.Copy(array, resized, Math.Min(array.Length, resized.Length));
+            prop.SetValue(target, targetCollection = resized);
         }
 
         var minCount = Math.Min(targetCollection!.Count, sourceCollection.Count);
         for (var i = 0; i < minCount; i++)
         {
-            if (targetCollection[i] != null && sourceCollection[i] != null)
+            if (targetCollection[i] != null && sourceCollection[i] != null && !IsSimpleType(sourceCollection[i].GetType()))
                 InternalUpdateFrom(targetCollection[i], sourceCollection[i], visited);
-            else if (targetCollection[i] != sourceCollection[i])
+            else if (!Equals(targetCollection[i], sourceCollection[i]))
                 targetCollection[i] = sourceCollection[i];
         }
 

@@ -155,11 +155,11 @@ public static class VersionHelper
     public static string GetFullVersion() => GetInformationalVersion();
 
     /// <summary>
-    /// Returns short version for UI built from Major.Minor followed by Build and Revision.
+    /// Returns short version for UI built as Major.Minor.Build.Revision.
     /// </summary>
     public static string GetShortVersion()
     {
-        return $"{GetMajor()}.{GetMinor()}{GetBuild()}{GetRevision()}";
+        return $"{GetMajor()}.{GetMinor()}.{GetBuild()}.{GetRevision()}";
     }
 
     private static string TrimBuildMetadata(string version)

@@ -13,6 +13,7 @@ public class DateTimeExtensionsTests
         Assert.Equal(new DateTime(2026, 12, 13, 14, 30, 15), value.TruncateMilliseconds());
         Assert.Equal(new DateTime(2026, 12, 13, 14, 30, 15), nullable.TruncateMilliseconds());
         Assert.Null(((DateTime?)null).TruncateMilliseconds());
+        Assert.Equal(DateTimeKind.Utc, DateTime.UtcNow.TruncateMilliseconds().Kind);
     }
 
     [Fact]

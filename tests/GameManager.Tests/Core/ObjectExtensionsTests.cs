@@ -21,6 +21,14 @@ public class ObjectExtensionsTests
 
         public List<Node> Items { get; set; } = [];
 
+        public IList<Node>? Children { get; set; }
+
+        public List<string> Tags { get; set; } = [];
+
+        public int[]? Numbers { get; set; }
+
+        public HashSet<string>? Set { get; set; }
+
         [IgnoreHash]
         public string? Secret { get; set; }
     }
@@ -53,6 +61,22 @@ public class ObjectExtensionsTests
 
         target.UpdateFrom(new Node { Items = [new Node { Name = "d" }] });
         Assert.Equal(["d"], target.Items.Select(i => i.Name));
+    }
+
+    [Fact]
+    public void UpdateFrom_CopiesSimpleElementsArraysSetsAndMissingCollections()
+    {
+        Node target = new() { Tags = ["a", "b"] };
+        Node source = new() { Tags = ["a", "c"], Numbers = [1, 2, 3], Set = ["x"], Children = [new Node { Name = "n" }] };
+
+        target.UpdateFrom(source);
+        Assert.Equal(["a", "c"], target.Tags);
+        Assert.Equal([1, 2, 3], target.Numbers!);
+        Assert.Equal(["x"], target.Set!);
+        Assert.Equal("n", Assert.Single(target.Children!).Name);
+
+        target.UpdateFrom(new Node { Numbers = [4] });
+        Assert.Equal([4], target.Numbers!);
     }
 
     [Fact]
