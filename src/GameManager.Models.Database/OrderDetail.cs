@@ -11,7 +11,7 @@ public class OrderDetail : OrderDetailBase
 {
     private readonly static Random random = new();
     private Order _order;
-    private Product _productId;
+    private Product _product;
     private decimal _sellingPrice;
     private User _user;
     private double _quantity;
@@ -87,8 +87,8 @@ public class OrderDetail : OrderDetailBase
     [ForeignKey(nameof(ProductId))]
     public virtual Product Product
     {
-        get => _productId;
-        set => SetProperty(ref _productId, value);
+        get => _product;
+        set => SetProperty(ref _product, value);
     }
 
     /// <summary>

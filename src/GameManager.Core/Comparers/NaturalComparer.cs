@@ -32,14 +32,14 @@ public sealed class NaturalComparer(StringComparison stringComparison = StringCo
         {
             if (char.IsDigit(x[i]) && char.IsDigit(y[i]))
             {
-                var numValue1 = GetNumber(x[i..], out var remainingNum1);
-                var numValue2 = GetNumber(y[i..], out var remainingNum2);
-                var result = CompareNumValues(remainingNum1, remainingNum2);
+                var remaining1 = GetNumber(x[i..], out var numValue1);
+                var remaining2 = GetNumber(y[i..], out var numValue2);
+                var result = CompareNumValues(numValue1, numValue2);
                 if (result != 0) return result;
                 i = -1;
-                len = Math.Min(numValue1.Length, numValue2.Length);
-                x = numValue1;
-                y = numValue2;
+                len = Math.Min(remaining1.Length, remaining2.Length);
+                x = remaining1;
+                y = remaining2;
             }
             else
             {
@@ -65,19 +65,19 @@ public sealed class NaturalComparer(StringComparison stringComparison = StringCo
 
     private static int CompareNumValues(ReadOnlySpan<char> numValue1, ReadOnlySpan<char> numValue2)
     {
-        var trimednumValue1 = numValue1.TrimStart('0');
-        var trimednumValue2 = numValue2.TrimStart('0');
+        var trimmedNumValue1 = numValue1.TrimStart('0');
+        var trimmedNumValue2 = numValue2.TrimStart('0');
 
-        if (trimednumValue1.Length < trimednumValue2.Length)
+        if (trimmedNumValue1.Length < trimmedNumValue2.Length)
         {
             return -1;
         }
-        else if (trimednumValue1.Length > trimednumValue2.Length)
+        else if (trimmedNumValue1.Length > trimmedNumValue2.Length)
         {
             return 1;
         }
 
-        var compareResult = trimednumValue1.CompareTo(trimednumValue2, StringComparison.Ordinal);
+        var compareResult = trimmedNumValue1.CompareTo(trimmedNumValue2, StringComparison.Ordinal);
 
         if (compareResult != 0)
         {
