@@ -13,7 +13,7 @@ public class Notification : ObservableObject
     /// One generator per type, since new Random instances created in quick succession can share a
     /// seed and repeat values.
     /// </summary>
-    private readonly static Random random = new Random();
+    private readonly static Random random = new();
     private DateTime _createdAt = DateTime.Now;
 
     private string? _title;

@@ -164,13 +164,12 @@ public class Payment : BaseModel
         decimal amount = random.Next(10000, 5000000);
         // Null is included so samples also cover a missing description.
         string[] descriptions = { "Payment for service", "Refund", "Advance payment", "Late fee", null };
-        PaymentMethod[] paymentMethods = (PaymentMethod[])Enum.GetValues(typeof(PaymentMethod));
-        TransactionType[] transactionTypes =
-            (TransactionType[])Enum.GetValues(typeof(TransactionType));
+        PaymentMethod[] paymentMethods = Enum.GetValues<PaymentMethod>();
+        TransactionType[] transactionTypes = Enum.GetValues<TransactionType>();
         // Null is put first so a recharge payment is one of the possible picks alongside every
         // play type.
         PlayType?[] playTypes = new PlayType?[] { null }.Union(
-            ((PlayType[])Enum.GetValues(typeof(PlayType))).Cast<PlayType?>()).ToArray();
+            Enum.GetValues<PlayType>().Cast<PlayType?>()).ToArray();
         return new Payment
         {
             Id = id,

@@ -168,7 +168,7 @@ public class Play : PlayBase
         return new Play
         {
             Id = id,
-            UsingType = (PlayType?)(byte)random.Next(0,3),
+            UsingType = (PlayType?)random.Next(0,3),
             CreatedAt = DateTime.Now.AddDays(-random.Next(1, 365)),
             UserCreated = "مدیر",
             Pricing = pricing,

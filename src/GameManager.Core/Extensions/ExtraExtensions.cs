@@ -26,7 +26,7 @@ public static class ExtraExtensions
 
     public static bool IsClass(this Type type, string value)
     {
-        return type.IsClass && type != typeof(string) && value != null && !string.IsNullOrEmpty(value);
+        return type.IsClass && type != typeof(string) && !string.IsNullOrEmpty(value);
     }
 
     public static T Clone<T>(this T source, bool ignoreReferenceLoops = true)

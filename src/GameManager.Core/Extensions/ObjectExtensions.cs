@@ -23,7 +23,7 @@ public static class ObjectExtensions
 
         if (!visited.Add(target)) return;
 
-        foreach (var prop in target.GetType().GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
+        foreach (var prop in target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
             .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 &&
                         p.GetCustomAttribute<SkipUpdateAttribute>() == null))
         {
@@ -50,7 +50,7 @@ public static class ObjectExtensions
                     prop.SetValue(target, sourceValue);
                 }
             }
-            catch (Exception ex) when (ex is System.Reflection.TargetParameterCountException or ArgumentOutOfRangeException)
+            catch (Exception ex) when (ex is TargetParameterCountException or ArgumentOutOfRangeException)
             {
                 // Properties may lack getter/setter due to internal implementations, but since they meet the initial checks, we can safely ignore these cases.
             }
@@ -75,7 +75,7 @@ public static class ObjectExtensions
                                  i.GetGenericTypeDefinition() == typeof(ICollection<>)));
     }
 
-    private static void HandleCollectionUpdate(object target, object source, System.Reflection.PropertyInfo prop, HashSet<object> visited)
+    private static void HandleCollectionUpdate(object target, object source, PropertyInfo prop, HashSet<object> visited)
     {
         if (!(prop.GetValue(source) is IList sourceCollection))
         {

@@ -100,12 +100,11 @@ public static class VersionHelper
 
         // 2) parse timestamp string without forcing exact length:
         //    take last 4 chars as HHmm; the preceding chars should represent the year.
-        var yearTimeStr = yearTimeRaw;
-        if (yearTimeStr.Length < 8)
+        if (yearTimeRaw.Length < 8)
             return null;
 
         // last 4 = HHmm
-        var hhmmStr = yearTimeStr.Substring(yearTimeStr.Length - 4, 4);
+        var hhmmStr = yearTimeRaw.Substring(yearTimeRaw.Length - 4, 4);
         if (!int.TryParse(hhmmStr, out var hhmm))
             return null;
 
@@ -113,7 +112,7 @@ public static class VersionHelper
         var mm = hhmm % 100;
 
         // 3) handle year: parse prefix before last 4 chars; expand two-digit values
-        var yearPrefix = yearTimeStr.Substring(0, yearTimeStr.Length - 4); // e.g. "2025"
+        var yearPrefix = yearTimeRaw.Substring(0, yearTimeRaw.Length - 4); // e.g. "2025"
         int year;
         if (!int.TryParse(yearPrefix, out var parsedYear))
             return null;
@@ -179,7 +178,6 @@ public static class VersionHelper
         if (parts.Length >= 4) return parts; // good
 
         // fallback to file version
-        var fileParts = GetFileVersion().Split('.');
-        return fileParts;
+        return GetFileVersion().Split('.');
     }
 }
