@@ -86,7 +86,7 @@ public static class ObjectExtensions
         if (prop.GetValue(target) is not IList targetCollection)
         {
             targetCollection = sourceCollection is Array
-                ? Array.CreateInstance(sourceCollection.GetType().GetElementType()!, 0)
+                ? Array.CreateInstance(sourceCollection.GetType().GetElementType()!, sourceCollection.Count)
                 : (IList)Activator.CreateInstance(sourceCollection.GetType());
             prop.SetValue(target, targetCollection);
         }
